@@ -65,9 +65,7 @@ namespace AccessDocumenterDotNet
 		/// <summary>ドキュメントファイルを作成する。</summary>
 		public void WritePage(string path, string template)
 		{
-			// This overload starts its own Excel instance and uses the table name unchanged; a
-			// name containing "/" yields an invalid file path here.
-			WriteExcel(null, path + "\\" + mName + ".xls", template);
+			WriteExcel(null, path + "\\" + mName.Replace("/","_") + ".xls", template);
 		}
 		public void WritePage(Excel.ApplicationClass excel, string path, string template)
 		{
@@ -101,11 +99,11 @@ namespace AccessDocumenterDotNet
 			//WorkSheet名、ブック保存、シートを閉じる
 			Excel.Worksheet workSheet = (Excel.Worksheet)book.ActiveSheet;
 			// The sheet name is cut to its first 20 characters; a 25-character table name keeps
-			// only characters 0 through 19.
+			// only characters 0 through 19. "/" is not allowed in a sheet name either.
 			if ( mName.Length > 20 ) {
-				workSheet.Name = mName.Substring(0,20);
+				workSheet.Name = mName.Substring(0,20).Replace("/","_");
 			}else{
-				workSheet.Name = mName;
+				workSheet.Name = mName.Replace("/","_");
 			}
 
 			//該当シートのセルA1へ

@@ -64,8 +64,7 @@ namespace AccessDocumenterDotNet
 				case (long)DAO.DataTypeEnum.dbDouble: res			= "Double"; 	break;
 				case (long)DAO.DataTypeEnum.dbDate: res				= "Date"; 		break;
 				case (long)DAO.DataTypeEnum.dbBinary: res			= "Binary"; 	break;
-				// "Text " carries a trailing space, and it appears as-is in the spreadsheet.
-				case (long)DAO.DataTypeEnum.dbText: res				= "Text "; 		break;
+				case (long)DAO.DataTypeEnum.dbText: res				= "Text"; 		break;
 				case (long)DAO.DataTypeEnum.dbLongBinary: res		= "LongBinary";	break;
 				case (long)DAO.DataTypeEnum.dbMemo: res				= "Memo"; 		break;
 				case (long)DAO.DataTypeEnum.dbGUID: res				= "GUID"; 		break;
