@@ -65,16 +65,16 @@ namespace AccessDocumenterDotNet
 		/// <summary>ドキュメントファイルを作成する。</summary>
 		public void WritePage(string path, string template)
 		{
-			WriteExcel(null, path + "\\" + mName.Replace("/","_") + ".xls", template);
+			WriteExcel(null, path + "\\" + Utility.ReplaceInvalidChars(mName) + ".xls", template);
 		}
 		public void WritePage(Excel.ApplicationClass excel, string path, string template)
 		{
 			Console.WriteLine("excel.Name = " + excel.Name);
 			Console.WriteLine("path = " + path);
 			Console.WriteLine("template = " + template);
-			// "/" is replaced with "_" because it cannot appear in a file name; e.g. table "A/B"
-			// saves as "A_B.xls".
-			WriteExcel(excel, path + "\\" + mName.Replace("/","_") + ".xls", template);
+			// Characters that cannot appear in a file name, such as "/", are replaced with "_"; e.g.
+			// table "A/B" saves as "A_B.xls".
+			WriteExcel(excel, path + "\\" + Utility.ReplaceInvalidChars(mName) + ".xls", template);
 		}
 		private void WriteExcel(Excel.ApplicationClass excelApp, string file_path, string template_path)
 		{
@@ -99,11 +99,11 @@ namespace AccessDocumenterDotNet
 			//WorkSheet名、ブック保存、シートを閉じる
 			Excel.Worksheet workSheet = (Excel.Worksheet)book.ActiveSheet;
 			// The sheet name is cut to its first 20 characters; a 25-character table name keeps
-			// only characters 0 through 19. "/" is not allowed in a sheet name either.
+			// only characters 0 through 19. Characters not allowed in a sheet name become "_".
 			if ( mName.Length > 20 ) {
-				workSheet.Name = mName.Substring(0,20).Replace("/","_");
+				workSheet.Name = Utility.ReplaceInvalidChars(mName.Substring(0,20));
 			}else{
-				workSheet.Name = mName.Replace("/","_");
+				workSheet.Name = Utility.ReplaceInvalidChars(mName);
 			}
 
 			//該当シートのセルA1へ

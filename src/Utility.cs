@@ -79,5 +79,13 @@ namespace AccessDocumenterDotNet
 			}
 			return res;
 		}
+		//ファイル名・シート名に使えない文字を"_"に置き換えた名前を返す
+		public static string ReplaceInvalidChars(string name)
+		{
+			foreach ( char c in "\\/:*?\"<>|[]" ) {
+				name = name.Replace(c, '_');
+			}
+			return name;
+		}
 	}
 }

@@ -38,7 +38,7 @@ public class MainClassTests
 	public void AllTablesWriteOneWorkbookATable()
 	{
 		Assert.Equal(0, Run());
-		Assert.Equal(new[] { "Customers.xls", "Orders_2024.xls", "ProductCategoryHistory.xls" }, Files());
+		Assert.Equal(new[] { "Customers.xls", "Orders_2024.xls", "ProductCategoryHistory.xls", "Returns_2024_Q1.xls" }, Files());
 
 		ISheet sheet = Sheet("Customers.xls");
 		Assert.Equal("Customers", sheet.SheetName);
@@ -56,6 +56,10 @@ public class MainClassTests
 			new[] { "F3", "Q3", "F4" }.Select(address => Text(sheet, address)));
 		Assert.Equal(new[] { "*", "*", "" },
 			new[] { "C12", "C13", "C14" }.Select(address => Text(sheet, address)));
+
+		sheet = Sheet("Returns_2024_Q1.xls");
+		Assert.Equal("Returns_2024_Q1", sheet.SheetName);
+		Assert.Equal(@"Returns:2024\Q1", Text(sheet, "F3"));
 
 		sheet = Sheet("ProductCategoryHistory.xls");
 		Assert.Equal("ProductCategoryHisto", sheet.SheetName);
