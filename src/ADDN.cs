@@ -78,9 +78,11 @@ namespace AccessDocumenterDotNet
 		}
 		private void WriteExcel(Excel.ApplicationClass excelApp, string file_path, string template_path)
 		{
+			bool quit = false;	//ここで起動したExcelは最後に終了する
 			if ( excelApp == null ) {
 				// With no Excel instance passed in, a new one is started for this single workbook.
 				excelApp = new Excel.ApplicationClass();
+				quit = true;
 			}
 		
 			Excel.Workbooks	excelWorkBooks	= excelApp.Workbooks;
@@ -119,6 +121,9 @@ namespace AccessDocumenterDotNet
 
 			//シートを閉じる
 			book.Close( false, Type.Missing, false );
+			if ( quit ) {
+				excelApp.Quit();
+			}
 		}
 		private void WriteExcelHeader(Excel.Workbook  wBook)
 		{

@@ -22,6 +22,7 @@ namespace AccessDocumenterDotNet
 				foreach ( DAO.TableDef tbl in db.TableDefs ) {
 					new DocPage(tbl).WritePage(excel, args[2], args[1]);
 				}
+				excel.Quit();
 			}else{
 				//指定テーブル
 				for ( int i = 3 ; i < args.Length ; i++ ) {

@@ -18,6 +18,10 @@ namespace Excel
 		private Workbooks mWorkbooks = new Workbooks();	//ブック一覧
 		public string		Name{		get{return "Microsoft Excel";}	}
 		public Workbooks	Workbooks{	get{return mWorkbooks;}			}
+		/// <summary>Excelを終了する。スタンドインには終了するプロセスがない。</summary>
+		public void Quit()
+		{
+		}
 	}
 
 	public class Workbooks
