@@ -90,39 +90,41 @@ namespace AccessDocumenterDotNet
 			// below depend on its layout.
 			Excel.Workbook	book			= excelWorkBooks.Add( template_path );
 			
-			//Header出力
-			WriteExcelHeader(book);
+			try{
+				//Header出力
+				WriteExcelHeader(book);
 
-			//行情報出力
-			for ( int i = 1 ; i <= mDocRows.Count ; i++ ) {
-				WriteExcelRow(book,i);
-			}
+				//行情報出力
+				for ( int i = 1 ; i <= mDocRows.Count ; i++ ) {
+					WriteExcelRow(book,i);
+				}
 
-			//WorkSheet名、ブック保存、シートを閉じる
-			Excel.Worksheet workSheet = (Excel.Worksheet)book.ActiveSheet;
-			// The sheet name is cut to its first 20 characters; a 25-character table name keeps
-			// only characters 0 through 19. Characters not allowed in a sheet name become "_".
-			if ( mName.Length > 20 ) {
-				workSheet.Name = Utility.ReplaceInvalidChars(mName.Substring(0,20));
-			}else{
-				workSheet.Name = Utility.ReplaceInvalidChars(mName);
-			}
+				//WorkSheet名、ブック保存、シートを閉じる
+				Excel.Worksheet workSheet = (Excel.Worksheet)book.ActiveSheet;
+				// The sheet name is cut to its first 20 characters; a 25-character table name keeps
+				// only characters 0 through 19. Characters not allowed in a sheet name become "_".
+				if ( mName.Length > 20 ) {
+					workSheet.Name = Utility.ReplaceInvalidChars(mName.Substring(0,20));
+				}else{
+					workSheet.Name = Utility.ReplaceInvalidChars(mName);
+				}
 
-			//該当シートのセルA1へ
-			workSheet.get_Range("A1",Type.Missing).Select();
+				//該当シートのセルA1へ
+				workSheet.get_Range("A1",Type.Missing).Select();
 
-			//別名で保存
-			book.SaveAs(file_path, 
-				Excel.XlFileFormat.xlWorkbookNormal,
-				Type.Missing, Type.Missing, Type.Missing, 
-				Type.Missing, Excel.XlSaveAsAccessMode.xlExclusive,
-				Excel.XlSaveConflictResolution.xlUserResolution,
-				false, Type.Missing, Type.Missing);
-
-			//シートを閉じる
-			book.Close( false, Type.Missing, false );
-			if ( quit ) {
-				excelApp.Quit();
+				//別名で保存
+				book.SaveAs(file_path, 
+					Excel.XlFileFormat.xlWorkbookNormal,
+					Type.Missing, Type.Missing, Type.Missing, 
+					Type.Missing, Excel.XlSaveAsAccessMode.xlExclusive,
+					Excel.XlSaveConflictResolution.xlUserResolution,
+					false, Type.Missing, Type.Missing);
+			}finally{
+				//シートを閉じる
+				book.Close( false, Type.Missing, false );
+				if ( quit ) {
+					excelApp.Quit();
+				}
 			}
 		}
 		private void WriteExcelHeader(Excel.Workbook  wBook)
