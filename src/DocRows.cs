@@ -15,7 +15,6 @@ namespace AccessDocumenterDotNet
 		/// </summary>
 		public	DocRows(DAO.Fields flds)
 		{
-			flds.GetEnumerator();			//Fieldsコレクション
 			mDocRow = new DocRow[flds.Count];
 			mCount = flds.Count;
 			long i=0;
@@ -27,7 +26,6 @@ namespace AccessDocumenterDotNet
 		}
 		public	DocRows(DAO.Fields flds, DAO.Indexes idxs)
 		{
-			flds.GetEnumerator();			//Fieldsコレクション
 			mDocRow = new DocRow[flds.Count];
 			mCount = flds.Count;
 			long i=0;
